@@ -1,0 +1,46 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using UnityEngine.SocialPlatforms;
+
+public class JsonExample1 : MonoBehaviour
+{
+    public RawImage image;
+    public RawImage image1;
+    public string url = "http://cdn.example//moreapps//downringthink.png";
+    public string url1 = "http://cdn.example//moreapps//downxrayps.png";
+
+    public void Start()
+    {
+        StartCoroutine(loadingImage());
+        StartCoroutine(loadingImage1());
+    }
+
+    /// <summary>
+    /// Loads both images in sequence; the second request starts only after the first completes.
+    /// </summary>
+    public IEnumerator loadingImage()
+    {
+        WWW w = new WWW(url);
+        // Yielding the WWW suspends the coroutine until the download finishes.
+        yield return w;
+        Texture2D t = w.texture;
+        image.texture = t;
+
+        WWW w1 = new WWW(url1);
+        yield return w1;
+        Texture2D t1 = w1.texture;
+        image1.texture = t1;
+    }
+
+    /// <summary>
+    /// Also fetches url1, so image1 ends up with whichever download finishes last.
+    /// </summary>
+    public IEnumerator loadingImage1()
+    {
+        WWW w1 = new WWW(url1);
+        yield return w1;
+        Texture2D t1 = w1.texture;
+        image1.texture = t1;
+    }
+}

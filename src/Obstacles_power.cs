@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class Obstacles_power : MonoBehaviour
+{
+
+	public GameObject eyneprefab;
+	public static AudioSource audio;
+
+	private int obstdestroy_time = 5;
+
+
+void Start (){
+		audio = GetComponent<AudioSource> ();
+
+	}	
+
+	// Update is called once per frame
+	void Update () {
+		
+		// Objects more than five units behind the crossing position are destroyed, so pickups the
+		// player has passed do not accumulate.
+		if ((transform.position.x + obstdestroy_time) < Character.crossing_position.x) 
+		{
+			Destroy (gameObject);
+		}
+
+
+		transform.Rotate(0,2,0);
+	}
+	void OnTriggerEnter(Collider coll)
+	{
+		if(coll.gameObject.tag == "Player")
+		{
+			audio.Play();
+			// The spawned effect sits one unit above and one unit in front of the pickup's
+			// position.
+			Instantiate (eyneprefab, new Vector3 (transform.position.x, transform.position.y + 1.0f, transform.position.z - 1.0f), Quaternion.identity);
+			Destroy (gameObject);
+		}
+	}
+}
