@@ -23,8 +23,9 @@ public class HourlyRewards : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("HourlyRewards") == 0) {
 			chestButton.SetActive (false);
 		}
-		// The key must already hold a number, or Parse throws.
-		lastopenchest = ulong.Parse(PlayerPrefs.GetString("lastopenchest"));
+		// A missing or unparsable value leaves lastopenchest at 0, so the chest reads as ready
+		// immediately.
+		ulong.TryParse(PlayerPrefs.GetString("lastopenchest"), out lastopenchest);
 		if(!isChestReady ())
 		{
 			timetext.text = "Unlock Your Reward";
