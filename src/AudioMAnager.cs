@@ -5,6 +5,7 @@ public class AudioMAnager : MonoBehaviour
     public GameObject bg_Music;
     public GameObject buttonSound;
     public GameObject deathSound;
+    public GameObject coinSound;
 
     int count;
 
@@ -68,7 +69,7 @@ public class AudioMAnager : MonoBehaviour
     {
         if(PlayerPrefs.GetInt("sounds")==1)
         {
-
+          coinSound.GetComponent<AudioSource>().Play();
         }
     }
       public void DeathEffect_Method()
