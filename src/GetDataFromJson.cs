@@ -12,6 +12,7 @@ public class GetDataFromJson : MonoBehaviour {
 	public Texture[] JsonData;
 	public static GetDataFromJson instance;
 	public string jsondatatata;
+	public string url = "http://moreapps-cdn.example/games_moreapps/ads.json";
 
 	void Awake() {
 		instance = this;
@@ -19,7 +20,7 @@ public class GetDataFromJson : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(Sample("http://moreapps-cdn.example/games_moreapps/ads.json"));
+		StartCoroutine(Sample(url));
 	}
 
 	void TStart() {
@@ -46,9 +47,11 @@ public class GetDataFromJson : MonoBehaviour {
 			// hold at least 25 entries.
 			for (int i = 0; i < 25; i++) {
 				IconUrlArray[i]=query[0]["items"][i][2].ToString();
-				// ToString keeps the JSON quotes, so the first and last characters are cut off.
+				// ToString keeps the JSON quotes, so the first and last characters of the icon address and
+				// the store link are cut off.
 				IconUrlArray[i] = IconUrlArray [i].Substring (1,IconUrlArray [i].Length -2);
 				playStoreLinks[i]=query [0] ["items"] [i] [3].ToString ();
+				playStoreLinks[i] = playStoreLinks [i].Substring (1,playStoreLinks [i].Length -2);
 			}
 			StartCoroutine (loadingImage ());
 		}

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+    public class ServiceTests : SceneTest
+    {
+        /// <summary>Serves the files by path on a free port of this machine until disposed.</summary>
+        sealed class Server : IDisposable
+        {
+            readonly HttpListener listener = new HttpListener();
+            public readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
+            public readonly string root;
+
+            public Server()
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                root = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
+                probe.Stop();
+                listener.Prefixes.Add(root);
+                listener.Start();
+                Task.Run(async () =>
+                {
+                    while (listener.IsListening)
+                    {
+                        HttpListenerContext context = await listener.GetContextAsync();
+                        context.Response.OutputStream.Write(files[context.Request.Url.AbsolutePath]);
+                        context.Response.Close();
+                    }
+                });
+            }
+
+            public void Dispose() => listener.Stop();
+        }
+
+        [Fact]
+        public void MoreAppsFeed()
+        {
+            using Server server = new Server();
+            IEnumerable<string> items = Enumerable.Range(0, 25).Select(i => $"[\"App {i}\",\"\",\"{server.root}icon{i}.png\",\"https://store.example/app{i}\"]");
+            server.files["/ads.json"] = Encoding.UTF8.GetBytes($"[{{\"items\":[{string.Join(",", items)}]}}]");
+            for (int i = 0; i < 25; i++)
+                server.files[$"/icon{i}.png"] = new byte[] { 137, (byte)i };
+            server.files["/first.png"] = new byte[] { 137, 101 };
+            server.files["/second.png"] = new byte[] { 137, 102 };
+
+            GetDataFromJson feed = RunningScene.Part<GetDataFromJson>("MoreApps");
+            feed.url = server.root + "ads.json";
+            feed.IconUrlArray = new string[25];
+            feed.playStoreLinks = new string[25];
+            feed.JsonData = new Texture[25];
+            JsonExample1 images = RunningScene.Part<JsonExample1>("MoreAppsImages");
+            images.image = RunningScene.Part<RawImage>("Image");
+            images.image1 = RunningScene.Part<RawImage>("Image1");
+            images.url = server.root + "first.png";
+            images.url1 = server.root + "second.png";
+
+            for (int frame = 0; frame < 1000 && (feed.JsonData.Contains(null) || images.image1.texture == null); frame++)
+            {
+                EngineHost.Frame(RunningScene.FrameLength);
+                Thread.Sleep(5);
+            }
+
+            for (int i = 0; i < 25; i++)
+            {
+                Assert.Equal($"{server.root}icon{i}.png", feed.IconUrlArray[i]);
+                Assert.Equal($"https://store.example/app{i}", feed.playStoreLinks[i]);
+                Assert.Equal(server.files[$"/icon{i}.png"], ((Texture2D)feed.JsonData[i]).bytes);
+            }
+            Assert.Equal(server.files["/first.png"], ((Texture2D)images.image.texture).bytes);
+            Assert.Equal(server.files["/second.png"], ((Texture2D)images.image1.texture).bytes);
+        }
+    }
+}
