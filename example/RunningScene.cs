@@ -54,7 +54,7 @@ public class RunningScene
         ground.gameObject.tag = "Ground";
         ground.transform.position = new Vector3(0, -30, 0);
 
-        GameObject platform = new GameObject("Platform");
+        GameObject platform = new GameObject("Platform") { tag = "Platform" };
         platform.transform.position = new Vector3(0, -1, 0);
         platform.transform.localScale = new Vector3(6, 1, 2);
         GameObject coin = new GameObject("Coin") { tag = "Coin" };
@@ -73,7 +73,7 @@ public class RunningScene
         track.platformMinY = -3;
         track.platformMaxY = 1;
 
-        GameObject underGround = new GameObject("UnderGround");
+        GameObject underGround = new GameObject("UnderGround") { tag = "UnderGround" };
         underGround.transform.position = new Vector3(0, -8, 0);
         underGround.transform.localScale = new Vector3(10, 4, 2);
         underground = Part<BackGround>("BackGround");

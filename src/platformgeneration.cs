@@ -120,8 +120,8 @@ public class platformgeneration : MonoBehaviour
 	        {
 	            var newCoin = Instantiate(coin);
 
-	            // Coins hover 2.2 units above the platform centre height.
-	            newCoin.position = new Vector3(coinNewPosition.x, platformNewPosition.y + 2.2f, platformNewPosition.z);
+	            // Coins hover 2.2 units above the platform centre height, one coin width apart.
+	            newCoin.position = new Vector3(coinNewPosition.x + coin.localScale.x * i, platformNewPosition.y + 2.2f, platformNewPosition.z);
 
 	        }
     }
