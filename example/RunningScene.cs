@@ -18,10 +18,7 @@ public class RunningScene
 
     public RunningScene()
     {
-        new GameObject("AdmobAds").AddComponent<AdmobAds>();
-        new GameObject("InterstitialAdScene").AddComponent<InterstitialAdScene>();
-        new GameObject("AdViewScene").AddComponent<AdViewScene>();
-        new GameObject("fa").AddComponent<fa>();
+        Services();
 
         GameObject player = new GameObject("Player") { tag = "Player" };
         controller = player.AddComponent<CharacterController>();
@@ -31,7 +28,7 @@ public class RunningScene
         character.JumpSpeed = 10;
         character.Gravity = 20;
         character.anim = new[] { Part<Animator>("Body"), Part<Animator>("Head"), Part<Animator>("LeftArm"), Part<Animator>("RightArm") };
-        character.eyneprefab = new GameObject("CoinEffect");
+        character.eyneprefab = new GameObject("CoinEffect") { tag = "Effect" };
         character.uselifec = Part<Button>("UseLifeButton");
         character.timetext = Part<Text>("CountdownText");
         character.cointext = Part<Text>("CoinText");
@@ -87,6 +84,15 @@ public class RunningScene
         cameraSettings.transform.position = new Vector3(-6, 3, -10);
         cameraSettings.player = player.transform;
         cameraSettings.distance = 6;
+    }
+
+    /// <summary>The ad and analytics objects that every scene holds.</summary>
+    public static void Services()
+    {
+        Part<AdmobAds>("AdmobAds");
+        Part<InterstitialAdScene>("InterstitialAdScene");
+        Part<AdViewScene>("AdViewScene");
+        Part<fa>("fa");
     }
 
     public static T Part<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
