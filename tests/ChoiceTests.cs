@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -42,6 +43,63 @@ namespace Tests
             manager.DeathEffect_Method();
             manager.CoinSound_Method();
             Assert.False(Played(manager.buttonSound) || Played(manager.deathSound) || Played(manager.coinSound));
+        }
+
+        [Fact]
+        public void SkinChoice()
+        {
+            Texture[] skins = { new Texture(), new Texture(), new Texture() };
+            TextureSkinSelector selector = RunningScene.Part<TextureSkinSelector>("SkinSelector");
+            selector.rend = selector.gameObject.AddComponent<Renderer>();
+            selector.myTexture = skins;
+            EngineHost.Frame(RunningScene.FrameLength);
+            Assert.Same(skins[0], selector.rend.material.mainTexture);
+            selector.PreviousTexture();
+            Assert.Same(skins[2], selector.rend.material.mainTexture);
+            Assert.Equal(2, PlayerPrefs.GetInt("mytex"));
+            selector.right();
+            Assert.Same(skins[0], selector.rend.material.mainTexture);
+            selector.PreviousTexture();
+            selector.Enter();
+            Assert.Equal(4, Application.requestedLevel);
+
+            load player = RunningScene.Part<load>("Player");
+            player.rend = player.gameObject.AddComponent<Renderer>();
+            player.myTexture = skins;
+            EngineHost.Frame(RunningScene.FrameLength);
+            Assert.Same(skins[2], player.rend.material.mainTexture);
+        }
+
+        [Fact]
+        public void BallChoice()
+        {
+            PlayerPrefs.SetInt("balls", 1);
+            playerselection selection = RunningScene.Part<playerselection>("BallSelection");
+            selection.balls = Enumerable.Range(0, 3).Select(i => new GameObject("Ball" + i) { tag = "Ball" }).ToArray();
+            int Made(int ball) => GameObject.FindGameObjectsWithTag("Ball").Count(g => g.name == "Ball" + ball) - 1;
+            EngineHost.Frame(RunningScene.FrameLength);
+            Assert.Equal(1, Made(1));
+            foreach (var (key, ball) in new[] { (KeyCode.RightArrow, 0), (KeyCode.RightArrow, 2), (KeyCode.LeftArrow, 0) })
+            {
+                EngineHost.Frame(RunningScene.FrameLength, key);
+                Assert.Equal(ball, selection.ballnum);
+                Assert.Equal(ball, PlayerPrefs.GetInt("balls"));
+            }
+            Assert.Equal(new[] { 2, 1, 1 }, new[] { Made(0), Made(1), Made(2) });
+        }
+
+        [Fact]
+        public void CharacterUnlock()
+        {
+            charunlock unlock = RunningScene.Part<charunlock>("CharacterUnlock");
+            GameObject[] locks = Enumerable.Range(1, 5).Select(i => new GameObject("Lock" + i)).ToArray();
+            (unlock.lock1, unlock.lock2, unlock.lock3, unlock.lock4, unlock.lock5) = (locks[0], locks[1], locks[2], locks[3], locks[4]);
+            foreach (var (best, shown) in new[] { (100, 5), (101, 4), (501, 3), (2001, 0) })
+            {
+                Character.hiscore = best;
+                EngineHost.Frame(RunningScene.FrameLength);
+                Assert.Equal(shown, locks.Count(l => l.activeSelf));
+            }
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -79,6 +80,51 @@ namespace Tests
             }
             Assert.Equal(server.files["/first.png"], ((Texture2D)images.image.texture).bytes);
             Assert.Equal(server.files["/second.png"], ((Texture2D)images.image1.texture).bytes);
+        }
+
+        [Fact]
+        public void UnreachableFeedLeavesTheListsEmpty()
+        {
+            GetDataFromJson feed = RunningScene.Part<GetDataFromJson>("MoreApps");
+            using (Server closed = new Server())
+                feed.url = closed.root + "ads.json";
+            feed.IconUrlArray = new string[25];
+            feed.JsonData = new Texture[25];
+            for (int frame = 0; frame < 200; frame++)
+            {
+                EngineHost.Frame(RunningScene.FrameLength);
+                Thread.Sleep(5);
+            }
+            Assert.All(feed.IconUrlArray, Assert.Null);
+            Assert.All(feed.JsonData, Assert.Null);
+        }
+
+        [Fact]
+        public void LoadingScreen()
+        {
+            MobileAds.requests.Clear();
+            Application.requestedLevel = -1;
+            RunningScene.Services();
+            RunningScene.Part<loading>("Loading");
+            Frames(4, 1);
+            Assert.Equal(new[] { "YOUR_INTERSTITIAL_AD_UNIT_ID", "YOUR_REWARDED_VIDEO_AD_UNIT_ID", "YOUR_BANNER_AD_UNIT_ID" }, MobileAds.requests);
+            Assert.Equal(-1, Application.requestedLevel);
+            EngineHost.Frame(1);
+            Assert.Equal(8, Application.requestedLevel);
+        }
+
+        [Fact]
+        public void Ads()
+        {
+            MobileAds.requests.Clear();
+            RunningScene.Services();
+            RunningScene.Part<AdScript>("AdScript");
+            EngineHost.Frame(RunningScene.FrameLength);
+            AdmobAds.instance.showBannerAd();
+            AdmobAds.instance.ReloadAd();
+            Assert.Equal(new[] { "YOUR_INTERSTITIAL_AD_UNIT_ID", "YOUR_REWARDED_VIDEO_AD_UNIT_ID", "ca-app-pub-3940256099942544/6300978111",
+                "YOUR_BANNER_AD_UNIT_ID", "YOUR_INTERSTITIAL_AD_UNIT_ID", "YOUR_REWARDED_VIDEO_AD_UNIT_ID" }, MobileAds.requests);
+            Assert.False(AdmobAds.instance.interstitial.IsLoaded() || AdmobAds.instance.rewardBasedVideo.IsLoaded());
         }
     }
 }
