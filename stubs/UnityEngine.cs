@@ -143,9 +143,8 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var copies = new Dictionary<Object, Object>();
-            source.Copy(copies, null);
+            Owner(original).Copy(copies, null);
             foreach (MonoBehaviour copy in copies.Values.OfType<MonoBehaviour>())
                 foreach (FieldInfo field in copy.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                     if (field.GetValue(copy) is Object value && copies.TryGetValue(value, out Object inClone))
@@ -158,9 +157,11 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = Instantiate(original);
-            (copy as GameObject ?? ((Component)(Object)copy).gameObject).transform.position = position;
+            Owner(copy).transform.position = position;
             return copy;
         }
+
+        static GameObject Owner(Object obj) => obj as GameObject ?? ((Component)obj).gameObject;
 
         public static void Destroy(Object obj) => obj.Remove();
         internal virtual void Remove() => destroyed = true;
@@ -205,7 +206,7 @@ namespace UnityEngine
         /// <summary>Calls the method of that name on each script of this object, as a collision or message does.</summary>
         public void SendMessage(string methodName, object value)
         {
-            foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToList())
+            foreach (MonoBehaviour behaviour in Behaviours.ToList())
                 behaviour.Call(methodName, value);
         }
 
@@ -303,7 +304,7 @@ namespace UnityEngine
         /// <summary>A name that no method has is logged and dropped, as the engine does.</summary>
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
-            if (GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            if (Method(methodName) == null)
                 Debug.Log($"Trying to Invoke method: {GetType().Name}.{methodName} couldn't be called.");
             else
                 StartCoroutine(Repeat(methodName, time, repeatRate));
@@ -325,9 +326,11 @@ namespace UnityEngine
             Call("Awake");
         }
 
+        MethodInfo Method(string methodName) => GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+
         internal void Call(string methodName, params object[] args)
         {
-            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            MethodInfo method = Method(methodName);
             method?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, method.GetParameters().Length == 0 ? null : args, null);
         }
     }
