@@ -95,7 +95,7 @@ public class HourlyRewards : MonoBehaviour {
 		timetext.text = "Unlock Your Reward";
 		life.GetComponent<Button> ().interactable = false;
 		coins.GetComponent<Button> ().interactable = false;
-		claimBtn.GetComponent<Button> ().interactable = true;
+		claimBtn.GetComponent<Button> ().interactable = false;
 
 		chestButton.SetActive (true);
 		PlayerPrefs.SetInt ("HourlyRewards", 1);

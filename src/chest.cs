@@ -107,7 +107,7 @@ public class chest : MonoBehaviour
         timetext.text = "Unlock Your Reward";
         life.GetComponent<Button>().interactable = false;
         coins.GetComponent<Button>().interactable = false;
-        claimBtn.GetComponent<Button>().interactable = true;
+        claimBtn.GetComponent<Button>().interactable = false;
         chestButton.SetActive(true);
 
         // A value of 1 stops isChestReady from enabling the reward again until the chest is

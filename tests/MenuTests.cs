@@ -101,6 +101,7 @@ namespace Tests
             chest.OnSelectLife();
             chest.OnClickClaimBtn();
             Assert.Equal(1, PlayerPrefs.GetInt("life"));
+            Assert.False(chest.claimBtn.GetComponent<Button>().interactable);
             Assert.Equal("Unlock Your Reward", chest.timetext.text);
 
             chest.chestClick();
