@@ -496,6 +496,8 @@ public class Character : MonoBehaviour
         isAlive = true;
         Pausewindow.SetActive(false);
         pause = false;
+        // Sound comes back on with the unmute button, as Start sets it.
+        AudioListener.pause = false; audiomute = true;
 
         unmute.SetActive(true);
         Pabuttton.SetActive(true);

@@ -99,7 +99,7 @@ namespace Tests
             character.UselifetoContinue();
             Assert.Equal(0, PlayerPrefs.GetInt("life"));
             Assert.Equal(grounded.x - 1, character.transform.position.x);
-            Assert.False(character.gameOver.activeSelf);
+            Assert.False(character.gameOver.activeSelf || AudioListener.pause);
             scene.Frame();
             Assert.True(character.transform.position.x > grounded.x - 1);
         }
