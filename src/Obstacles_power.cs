@@ -4,7 +4,7 @@ public class Obstacles_power : MonoBehaviour
 {
 
 	public GameObject eyneprefab;
-	public static AudioSource audio;
+	public AudioSource audio;
 
 	private int obstdestroy_time = 5;
 
@@ -31,7 +31,7 @@ void Start (){
 	{
 		if(coll.gameObject.tag == "Player")
 		{
-			audio.Play();
+			AudioSource.PlayClipAtPoint(audio.clip, transform.position);
 			// The spawned effect sits one unit above and one unit in front of the pickup's
 			// position.
 			Instantiate (eyneprefab, new Vector3 (transform.position.x, transform.position.y + 1.0f, transform.position.z - 1.0f), Quaternion.identity);

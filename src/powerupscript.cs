@@ -1,7 +1,7 @@
 using UnityEngine;
 public class powerupscript : MonoBehaviour {
 
-	public static AudioSource audio;
+	public AudioSource audio;
 	// Use this for initialization
 
 	private int obstdestroy_time = 5;
@@ -29,8 +29,8 @@ public class powerupscript : MonoBehaviour {
 	{
 		if(coll.gameObject.tag == "Player")
 		{
-			// The shared static source is whichever instance ran Start last.
-			audio.Play();
+			// Played from a point, so the sound outlives the pickup destroyed below.
+			AudioSource.PlayClipAtPoint(audio.clip, transform.position);
 			
 			Destroy (gameObject);
 		}

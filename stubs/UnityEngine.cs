@@ -428,8 +428,19 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool isPlaying;
+        public AudioClip clip;
         public void Play() => isPlaying = true;
         public void PlayOneShot(AudioClip clip) => Play();
+
+        /// <summary>Plays the clip from a new object of its own at the position, as the engine does.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            GameObject sound = new GameObject("One shot audio");
+            sound.transform.position = position;
+            AudioSource source = sound.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.Play();
+        }
     }
 
     public class Animator : Behaviour { }

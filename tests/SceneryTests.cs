@@ -19,9 +19,9 @@ namespace Tests
             cuberotate cube = RunningScene.Part<cuberotate>("Cube");
             Obstacles_power obstacle = Pickup<Obstacles_power>(16);
             obstacle.eyneprefab = new GameObject("Effect") { tag = "Effect" };
-            // The pickups share one sound: the one of the last that started.
-            powerupscript passed = Pickup<powerupscript>(14);
+            // The pickup passed by is the last to start.
             powerupscript power = Pickup<powerupscript>(16);
+            powerupscript passed = Pickup<powerupscript>(14);
 
             Frames(2, 0.5f);
             Assert.Equal(0.5f, scroll.rend.material.mainTextureOffset.x);
@@ -35,8 +35,10 @@ namespace Tests
             player.gameObject.tag = "Player";
             foreach (Component pickup in new Component[] { obstacle, power })
             {
+                AudioClip sound = pickup.GetComponent<AudioSource>().clip;
                 pickup.gameObject.SendMessage("OnTriggerEnter", player);
-                Assert.True(pickup.GetComponent<AudioSource>().isPlaying);
+                // The pickup's own sound plays on after the pickup is gone.
+                Assert.Contains(GameObject.FindGameObjectsWithTag("Untagged"), g => g.GetComponent<AudioSource>() is AudioSource s && s.isPlaying && s.clip == sound);
                 Assert.False(pickup.gameObject);
             }
             Assert.Equal(2, GameObject.FindGameObjectsWithTag("Effect").Length);
@@ -45,7 +47,7 @@ namespace Tests
         static T Pickup<T>(float x) where T : Component, new()
         {
             T pickup = RunningScene.Part<T>("Pickup");
-            pickup.gameObject.AddComponent<AudioSource>();
+            pickup.gameObject.AddComponent<AudioSource>().clip = new AudioClip();
             pickup.transform.position = new Vector3(x, 0, 0);
             return pickup;
         }
