@@ -5,6 +5,7 @@ public class playerselection : MonoBehaviour {
 	public GameObject[] balls;
 
 	public int ballnum;
+	GameObject shownBall;
 
 	// Use this for initialization
 	void Start ()
@@ -12,16 +13,15 @@ public class playerselection : MonoBehaviour {
 
 		// A missing key returns 0, so the first ball is the default.
 		ballnum = PlayerPrefs.GetInt ("balls");
-		Instantiate (balls [ballnum]);
+		shownBall = Instantiate (balls [ballnum]);
 	
 	}
 	
 	// Update is called once per frame
 	void Update ()
 	{
-		// GetKey is true on every frame the key is held, so selection moves and a new ball is
-		// spawned each frame.
-		if (Input.GetKey (KeyCode.RightArrow)) 
+		// GetKeyDown is true only on the frame the key goes down, so a held key steps once.
+		if (Input.GetKeyDown (KeyCode.RightArrow)) 
 		{
 
 			if (ballnum == 0) {
@@ -33,12 +33,13 @@ public class playerselection : MonoBehaviour {
 			{
 				ballnum--;
 			}
-			Instantiate (balls [ballnum]);
+			Destroy (shownBall);
+			shownBall = Instantiate (balls [ballnum]);
 			PlayerPrefs.SetInt ("balls",ballnum);
 		
 		}
 
-		if (Input.GetKey (KeyCode.LeftArrow)) 
+		if (Input.GetKeyDown (KeyCode.LeftArrow)) 
 		{
 
 			// Stepping past the last ball wraps to the first.
@@ -49,7 +50,8 @@ public class playerselection : MonoBehaviour {
 			{
 				ballnum++;
 			}
-			Instantiate (balls [ballnum]);
+			Destroy (shownBall);
+			shownBall = Instantiate (balls [ballnum]);
 
 			PlayerPrefs.SetInt ("balls", ballnum);
 		}

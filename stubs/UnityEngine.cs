@@ -76,13 +76,16 @@ namespace UnityEngine
 
     public enum KeyCode { Escape, P, LeftArrow, RightArrow, Mouse0 }
 
-    /// <summary>Holds the keys and mouse buttons that the host presses for one frame.</summary>
+    /// <summary>
+    /// Holds the keys and mouse buttons that the host presses for one frame, and those of the frame
+    /// before: a key held on is down only in its first frame.
+    /// </summary>
     public static class Input
     {
-        internal static HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastFrame = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) => keys.Contains(key);
-        public static bool GetKeyDown(KeyCode key) => keys.Contains(key);
-        public static bool GetMouseButtonDown(int button) => keys.Contains(KeyCode.Mouse0 + button);
+        public static bool GetKeyDown(KeyCode key) => keys.Contains(key) && !lastFrame.Contains(key);
+        public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
     }
 
     public static class Screen
@@ -393,7 +396,8 @@ namespace UnityEngine
             foreach (Routine routine in routines.ToList())
                 if (!routine.owner.Live || (routine.Ready && !routine.Step()))
                     routines.Remove(routine);
-            Input.keys.Clear();
+            Input.lastFrame = Input.keys;
+            Input.keys = new HashSet<KeyCode>();
         }
 
         /// <summary>Empties the scene, the running routines and PlayerPrefs, and sets the clock back.</summary>
@@ -401,6 +405,7 @@ namespace UnityEngine
         {
             GameObject.scene.Clear();
             routines.Clear();
+            Input.lastFrame.Clear();
             PlayerPrefs.values.Clear();
             Time.time = 0;
             Time.timeScale = 1;

@@ -76,16 +76,19 @@ namespace Tests
             PlayerPrefs.SetInt("balls", 1);
             playerselection selection = RunningScene.Part<playerselection>("BallSelection");
             selection.balls = Enumerable.Range(0, 3).Select(i => new GameObject("Ball" + i) { tag = "Ball" }).ToArray();
-            int Made(int ball) => GameObject.FindGameObjectsWithTag("Ball").Count(g => g.name == "Ball" + ball) - 1;
+            int[] Made() => Enumerable.Range(0, 3).Select(ball => GameObject.FindGameObjectsWithTag("Ball").Count(g => g.name == "Ball" + ball) - 1).ToArray();
             EngineHost.Frame(RunningScene.FrameLength);
-            Assert.Equal(1, Made(1));
+            Assert.Equal(new[] { 0, 1, 0 }, Made());
             foreach (var (key, ball) in new[] { (KeyCode.RightArrow, 0), (KeyCode.RightArrow, 2), (KeyCode.LeftArrow, 0) })
             {
-                EngineHost.Frame(RunningScene.FrameLength, key);
+                // A key held for three frames steps once, and only the chosen ball is shown.
+                for (int frame = 0; frame < 3; frame++)
+                    EngineHost.Frame(RunningScene.FrameLength, key);
+                EngineHost.Frame(RunningScene.FrameLength);
                 Assert.Equal(ball, selection.ballnum);
                 Assert.Equal(ball, PlayerPrefs.GetInt("balls"));
+                Assert.Equal(Enumerable.Range(0, 3).Select(b => b == ball ? 1 : 0), Made());
             }
-            Assert.Equal(new[] { 2, 1, 1 }, new[] { Made(0), Made(1), Made(2) });
         }
 
         [Fact]
