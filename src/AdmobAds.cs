@@ -15,7 +15,12 @@ public class AdmobAds : MonoBehaviour
 
     private void Awake()
     {
-        // Each Awake overwrites the static reference, so the most recently woken copy wins.
+        // The first copy lives on across scene loads; the copy of a scene loaded again goes.
+        if (instance)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
         instance = this;
     }
 
@@ -23,6 +28,8 @@ public class AdmobAds : MonoBehaviour
     {
         // Keeps this object across scene loads, so restarting a level keeps the loaded ads.
         DontDestroyOnLoad(this.gameObject);
+        string appId = "YOUR_ADMOB_APP_ID";
+        MobileAds.Initialize(appId);
         RequestInterstitialAds();
         // Must be assigned before AdmobRewardVideoAd, which loads into this field.
         rewardBasedVideo = RewardBasedVideoAd.Instance;
@@ -43,7 +50,6 @@ public class AdmobAds : MonoBehaviour
         interstitial = new InterstitialAd(adUnitIdKey);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
-        MobileAds.Initialize(adUnitId);
 
         // Load the interstitial with the request.
         interstitial.LoadAd(request);

@@ -7,7 +7,7 @@ public class fa : MonoBehaviour
 
     private void Awake()
     {
-        // Each Awake overwrites the static reference, as AdmobAds does.
+        // Each Awake overwrites the static reference.
         instance = this;
     }
 

@@ -10,7 +10,9 @@ namespace GoogleMobileAds.Api
     {
         /// <summary>The ad unit ids that ads were requested for, in order.</summary>
         public static readonly List<string> requests = new List<string>();
-        public static void Initialize(string appId) { }
+        /// <summary>The app ids that the plug-in was initialized with, in order.</summary>
+        public static readonly List<string> initialized = new List<string>();
+        public static void Initialize(string appId) => initialized.Add(appId);
     }
 
     public class AdRequest

@@ -400,10 +400,14 @@ namespace UnityEngine
             Input.keys = new HashSet<KeyCode>();
         }
 
-        /// <summary>Empties the scene, the running routines and PlayerPrefs, and sets the clock back.</summary>
+        /// <summary>
+        /// Starts the game anew: the scene's objects are destroyed, so that what a static still holds
+        /// of them reads as gone, the running routines and PlayerPrefs are emptied, and the clock is
+        /// set back.
+        /// </summary>
         public static void Reset()
         {
-            GameObject.scene.Clear();
+            GameObject.scene.ToList().ForEach(gameObject => gameObject.Remove());
             routines.Clear();
             Input.lastFrame.Clear();
             PlayerPrefs.values.Clear();

@@ -117,11 +117,19 @@ namespace Tests
         public void Ads()
         {
             MobileAds.requests.Clear();
+            MobileAds.initialized.Clear();
             RunningScene.Services();
             RunningScene.Part<AdScript>("AdScript");
             EngineHost.Frame(RunningScene.FrameLength);
             AdmobAds.instance.showBannerAd();
             AdmobAds.instance.ReloadAd();
+            // A scene with the ad object loaded again: its copy goes, and the first serves on.
+            AdmobAds first = AdmobAds.instance;
+            AdmobAds again = RunningScene.Part<AdmobAds>("AdmobAds");
+            EngineHost.Frame(RunningScene.FrameLength);
+            Assert.False(again.gameObject);
+            Assert.Same(first, AdmobAds.instance);
+            Assert.Equal(new[] { "YOUR_ADMOB_APP_ID" }, MobileAds.initialized);
             Assert.Equal(new[] { "YOUR_INTERSTITIAL_AD_UNIT_ID", "YOUR_REWARDED_VIDEO_AD_UNIT_ID", "ca-app-pub-3940256099942544/6300978111",
                 "YOUR_BANNER_AD_UNIT_ID", "YOUR_INTERSTITIAL_AD_UNIT_ID", "YOUR_REWARDED_VIDEO_AD_UNIT_ID" }, MobileAds.requests);
             Assert.False(AdmobAds.instance.interstitial.IsLoaded() || AdmobAds.instance.rewardBasedVideo.IsLoaded());
