@@ -16,6 +16,12 @@ public class AudioMAnager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        // The first manager lives on across scene loads; the copy of a scene loaded again goes.
+        if(agent)
+        {
+            Destroy(gameObject);
+            return;
+        }
         // Set in Start, so agent is null to anything that reads it earlier.
         agent=this;
         // GetInt returns 0 for a missing key, so both settings default to on only on the first

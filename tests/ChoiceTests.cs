@@ -33,7 +33,15 @@ namespace Tests
             manager.CoinSound_Method();
             Assert.True(Played(manager.buttonSound) && Played(manager.deathSound) && Played(manager.coinSound));
 
+            // The scene loaded again: its copy of the manager goes, and the first serves on.
+            AudioMAnager again = AudioManager();
+            EngineHost.Frame(RunningScene.FrameLength);
+            Assert.False(again.gameObject);
+            Assert.Same(manager, AudioMAnager.agent);
+
             // A later run with music and sounds saved off.
+            EngineHost.Reset();
+            PlayerPrefs.SetInt("ResetVal", 1);
             PlayerPrefs.SetInt("music", 0);
             PlayerPrefs.SetInt("sounds", 0);
             manager = AudioManager();
