@@ -19,8 +19,11 @@ public class activeobj : MonoBehaviour
 
     IEnumerator timeGap()
     {
-        // Searched before the wait, so players tagged during the two seconds are missed.
-        players = GameObject.FindGameObjectsWithTag("Player");
+        // A tag search finds active players only, so players placed hidden are listed in the
+        // inspector; with none listed, the search runs. It runs before the wait, so players
+        // tagged during the two seconds are missed.
+        if (players.Length == 0)
+            players = GameObject.FindGameObjectsWithTag("Player");
         // Scaled time, so this never resumes while Time.timeScale is zero.
         yield return new WaitForSeconds(2); //suspend function 2s
 

@@ -133,13 +133,17 @@ namespace Tests
         {
             RunningScene.Part<Game>("Game");
             GameObject player = new GameObject("Ball") { tag = "Player" };
-            RunningScene.Part<activeobj>("ActiveObjects");
+            RunningScene.Part<activeobj>("ActiveObjects").players = new GameObject[0];
+            // A player placed hidden is listed in the inspector.
+            GameObject hidden = new GameObject("HiddenBall") { tag = "Player" };
+            hidden.SetActive(false);
+            RunningScene.Part<activeobj>("HiddenObjects").players = new[] { hidden };
             EngineHost.Frame(0);
             player.SetActive(false);
             Frames(3, 0.5f);
-            Assert.False(Game.isGameOver || player.activeSelf);
+            Assert.False(Game.isGameOver || player.activeSelf || hidden.activeSelf);
             EngineHost.Frame(0.5f);
-            Assert.True(Game.isGameOver && player.activeSelf);
+            Assert.True(Game.isGameOver && player.activeSelf && hidden.activeSelf);
 
             CharacterController ball = player.AddComponent<CharacterController>();
             player.AddComponent<Animation>();
