@@ -234,7 +234,7 @@ public class Character : MonoBehaviour
            
 
             // continueOffered is never reset here, so the countdown continue appears once per
-            // Character instance.
+            // Character instance; a later fall goes straight to the game-over page.
             if(continueOffered==0)
             {
                 continueOffered = 1;
@@ -243,6 +243,10 @@ public class Character : MonoBehaviour
                 print("continue"+continueOffered);
 
                 StartCoroutine(MyCoroutine(1));
+            }
+            else
+            {
+                gameOver.SetActive(true);
             }
             AudioListener.pause = true;
             unmute.SetActive(false);

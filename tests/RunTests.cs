@@ -102,6 +102,9 @@ namespace Tests
             Assert.False(character.gameOver.activeSelf || AudioListener.pause);
             scene.Frame();
             Assert.True(character.transform.position.x > grounded.x - 1);
+            // The continue is offered once: a second fall goes to the game-over page.
+            character.gameObject.SendMessage("OnTriggerEnter", scene.ground);
+            Assert.True(character.gameOver.activeSelf);
         }
 
         [Fact]
