@@ -25,7 +25,7 @@ public class HourlyRewards : MonoBehaviour {
 		}
 		// A missing or unparsable value leaves lastopenchest at 0, so the chest reads as ready
 		// immediately.
-		ulong.TryParse(PlayerPrefs.GetString("lastopenchest"), out lastopenchest);
+		ulong.TryParse(PlayerPrefs.GetString("lastopenhourlychest"), out lastopenchest);
 		if(!isChestReady ())
 		{
 			timetext.text = "Unlock Your Reward";
@@ -75,7 +75,7 @@ public class HourlyRewards : MonoBehaviour {
 	{
 		lastopenchest = (ulong)DateTime.Now.Ticks;
 		// PlayerPrefs cannot store a ulong, so the ticks are saved as a string.
-		PlayerPrefs.SetString ("lastopenchest", lastopenchest.ToString());
+		PlayerPrefs.SetString ("lastopenhourlychest", lastopenchest.ToString());
 
 		chestButton.SetActive (false);
 		claimBtn.GetComponent<Button> ().interactable = false;

@@ -141,6 +141,13 @@ namespace Tests
             EngineHost.Frame(RunningScene.FrameLength);
             Assert.Equal("Unlock Your Reward", claimed.timetext.text);
             Assert.True(claimed.chestButton.activeSelf);
+
+            // Opening the hourly chest leaves the daily chest's wait as it was.
+            EngineHost.Reset();
+            Chest<HourlyRewards>(ShortWait).chestClick();
+            dynamic daily = Chest<chest>(3725500);
+            EngineHost.Frame(RunningScene.FrameLength);
+            Assert.Equal("Claim Your Reward", daily.timetext.text);
         }
     }
 }
