@@ -426,6 +426,9 @@ public class Character : MonoBehaviour
 
     public void Nothanks()
     {
+        // Stops the countdown, which would show the game-over page again over a run resumed with
+        // a life.
+        StopAllCoroutines();
         continuePage.SetActive(false);
         gameOver.SetActive(true);
 

@@ -302,6 +302,8 @@ namespace UnityEngine
                 EngineHost.routines.Add(running);
         }
 
+        public void StopAllCoroutines() => EngineHost.routines.RemoveAll(routine => routine.owner == this);
+
         public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 
         /// <summary>A name that no method has is logged and dropped, as the engine does.</summary>

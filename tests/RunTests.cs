@@ -119,6 +119,10 @@ namespace Tests
             Assert.Equal("6", scene.character.scoreText.text);
             Assert.Equal("1000", scene.character.hiscoreText.text);
             Assert.Equal(1000, PlayerPrefs.GetInt("hiscore"));
+            // A life used at once: the declined countdown no longer ends the run.
+            scene.character.UselifetoContinue();
+            Frames(32, 0.25f);
+            Assert.False(scene.character.gameOver.activeSelf);
         }
 
         [Fact]
