@@ -46,8 +46,7 @@ public class AdmobAds : MonoBehaviour
     {
         string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
-        string adUnitIdKey = adUnitId;
-        interstitial = new InterstitialAd(adUnitIdKey);
+        interstitial = new InterstitialAd(adUnitId);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();
 
@@ -73,7 +72,7 @@ public class AdmobAds : MonoBehaviour
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        print(("Rewarded"));
+        print("Rewarded");
     }
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)

@@ -32,8 +32,7 @@ public class GetDataFromJson : MonoBehaviour {
 		for (int i = 0; i < JsonData.Length; i++) {
 			WWW w = new WWW (IconUrlArray [i]);
 			yield return w;
-			Texture2D t = w.texture;
-			JsonData [i] = t;
+			JsonData [i] = w.texture;
 		}
 	}
 

@@ -48,9 +48,9 @@ public class HourlyRewards : MonoBehaviour {
 			}
 			var nowticks = ((ulong)DateTime.Now.Ticks) - lastopenchest;
 
-			// DateTime ticks are 100 ns, so dividing by 10000 gives milliseconds. For example,
-			// 36,000,000,000 ticks is 3,600,000 ms, which is one hour.
-			var current = (nowticks) / 10000; 
+			// DateTime ticks are 100 ns, so this gives milliseconds. For example, 36,000,000,000
+			// ticks is 3,600,000 ms, which is one hour.
+			var current = nowticks / TimeSpan.TicksPerMillisecond;
 			// mswait is in milliseconds. With mswait 3,600,000 and 600,000 ms elapsed, 3000
 			// seconds remain.
 			float timeWaitSecond =  (mswait - current) / 1000f;
@@ -62,7 +62,7 @@ public class HourlyRewards : MonoBehaviour {
 			timeWaitSecond -= ((int)(timeWaitSecond / 3600)) * 3600;
 			
 			result += ((int)(timeWaitSecond / 60)).ToString("00") + ":";
-			result += ((int)(timeWaitSecond % 60)).ToString("00") + string.Empty;
+			result += ((int)(timeWaitSecond % 60)).ToString("00");
 			timetext.text = result;
 			// While counting down, the flag is cleared so that isChestReady may enable the reward
 			// once the wait ends.
@@ -105,7 +105,7 @@ public class HourlyRewards : MonoBehaviour {
 	{
 		var nowticks = ((ulong)DateTime.Now.Ticks) - lastopenchest;
 		
-		var current = (nowticks) / 10000; 
+		var current = nowticks / TimeSpan.TicksPerMillisecond;
 		float timeWaitSecond =  (mswait - current) / 1000f;
 		
 		if(timeWaitSecond < 0)

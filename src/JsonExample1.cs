@@ -23,13 +23,11 @@ public class JsonExample1 : MonoBehaviour
         WWW w = new WWW(url);
         // Yielding the WWW suspends the coroutine until the download finishes.
         yield return w;
-        Texture2D t = w.texture;
-        image.texture = t;
+        image.texture = w.texture;
 
         WWW w1 = new WWW(url1);
         yield return w1;
-        Texture2D t1 = w1.texture;
-        image1.texture = t1;
+        image1.texture = w1.texture;
     }
 
     /// <summary>
@@ -39,7 +37,6 @@ public class JsonExample1 : MonoBehaviour
     {
         WWW w1 = new WWW(url1);
         yield return w1;
-        Texture2D t1 = w1.texture;
-        image1.texture = t1;
+        image1.texture = w1.texture;
     }
 }

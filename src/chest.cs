@@ -66,7 +66,7 @@ public class chest : MonoBehaviour
             tSec += "Time Left : " + ((int)(waitTime / 3600)).ToString() + ":";
             waitTime -= ((int)waitTime / 3600) * 3600;
             tSec += ((int)waitTime / 60).ToString("00") + ":";
-            tSec += ((int)(waitTime % 60)).ToString("00") + "" + string.Empty;
+            tSec += ((int)(waitTime % 60)).ToString("00");
 
             timetext.text = tSec; //Getting back the whole countdown timing here
             // Marks that the reward is waiting to be claimed, which makes isChestReady enable it

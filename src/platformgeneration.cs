@@ -35,7 +35,7 @@ public class platformgeneration : MonoBehaviour
         platformQueue = new Queue<Transform>(noofPlatforms);
 
         for (int i = 0; i < noofPlatforms; i++)
-            platformQueue.Enqueue((Transform)Instantiate(platform));
+            platformQueue.Enqueue(Instantiate(platform));
 
         // Generation starts from the template platform's position, and each platform is laid after
         // the previous one.
@@ -103,7 +103,7 @@ public class platformgeneration : MonoBehaviour
 
 	        noofCoins++;
 
-	        noofCoins = (int)UnityEngine.Random.Range(1, noofCoins);
+	        noofCoins = UnityEngine.Random.Range(1, noofCoins);
 
 	        if ((noofCoins % 1) == 0)
 	        {
