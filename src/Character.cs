@@ -242,7 +242,7 @@ public class Character : MonoBehaviour
 
                 print("continue"+continueOffered);
 
-                StartCoroutine(MyCoroutine(1));
+                StartCoroutine(ContinueCountdown(1));
             }
             else
             {
@@ -282,7 +282,7 @@ public class Character : MonoBehaviour
     /// Ticks 5 down to 0, six waits of one second. WaitForSeconds uses scaled time, so it advances
     /// only while timeScale is above zero.
     /// </summary>
-    IEnumerator MyCoroutine(int target)
+    IEnumerator ContinueCountdown(int target)
     {
         for (int i = 5; i >= 0; i--)
 

@@ -20,7 +20,7 @@ public class GetDataFromJson : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine(Sample(url));
+		StartCoroutine(LoadMoreApps(url));
 	}
 
 	void TStart() {
@@ -36,7 +36,7 @@ public class GetDataFromJson : MonoBehaviour {
 		}
 	}
 
-	IEnumerator Sample(string url) {		
+	IEnumerator LoadMoreApps(string url) {		
 		WWW www = new WWW (url);
 		yield return www;
 		if (string.IsNullOrEmpty (www.error)) {

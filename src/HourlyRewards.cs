@@ -46,14 +46,14 @@ public class HourlyRewards : MonoBehaviour {
 			if (isChestReady ()) {
 				return;
 			}
-			var nowticks = ((ulong)DateTime.Now.Ticks) - lastopenchest;
+			var diffticks = ((ulong)DateTime.Now.Ticks) - lastopenchest;
 
 			// DateTime ticks are 100 ns, so this gives milliseconds. For example, 36,000,000,000
 			// ticks is 3,600,000 ms, which is one hour.
-			var current = nowticks / TimeSpan.TicksPerMillisecond;
+			var diffMilliseconds = diffticks / TimeSpan.TicksPerMillisecond;
 			// mswait is in milliseconds. With mswait 3,600,000 and 600,000 ms elapsed, 3000
 			// seconds remain.
-			float timeWaitSecond =  (mswait - current) / 1000f;
+			float timeWaitSecond =  (mswait - diffMilliseconds) / 1000f;
 			
 			string result = string.Empty;
 			
@@ -103,10 +103,10 @@ public class HourlyRewards : MonoBehaviour {
 
 	bool isChestReady ()
 	{
-		var nowticks = ((ulong)DateTime.Now.Ticks) - lastopenchest;
+		var diffticks = ((ulong)DateTime.Now.Ticks) - lastopenchest;
 		
-		var current = nowticks / TimeSpan.TicksPerMillisecond;
-		float timeWaitSecond =  (mswait - current) / 1000f;
+		var diffMilliseconds = diffticks / TimeSpan.TicksPerMillisecond;
+		float timeWaitSecond =  (mswait - diffMilliseconds) / 1000f;
 		
 		if(timeWaitSecond < 0)
 		{

@@ -6,7 +6,7 @@ public class Obstacles_power : MonoBehaviour
 	public GameObject eyneprefab;
 	public AudioSource audio;
 
-	private int obstdestroy_time = 5;
+	private int destroyDistance = 5;
 
 
 void Start (){
@@ -19,7 +19,7 @@ void Start (){
 		
 		// Objects more than five units behind the crossing position are destroyed, so pickups the
 		// player has passed do not accumulate.
-		if ((transform.position.x + obstdestroy_time) < Character.crossing_position.x) 
+		if ((transform.position.x + destroyDistance) < Character.crossing_position.x) 
 		{
 			Destroy (gameObject);
 		}

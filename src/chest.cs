@@ -57,9 +57,9 @@ public class chest : MonoBehaviour
             // DateTime ticks are 100-nanosecond units; a clock moved back below lastopenchest
             // would make this unsigned difference wrap to a huge value.
             ulong diffticks = ((ulong)System.DateTime.Now.Ticks) - lastopenchest; // System time is current time, last time as like 4 days or something, here the difference of ticks is taken to calculate the last claimed time
-            ulong diffsec = diffticks / System.TimeSpan.TicksPerMillisecond; //to compare last claimed time and current time in milliseconds
+            ulong diffMilliseconds = diffticks / System.TimeSpan.TicksPerMillisecond; //to compare last claimed time and current time in milliseconds
             // mswait is in milliseconds, so waitTime is the seconds still remaining.
-            float waitTime = (mswait - diffsec) / 1000; //irrespective of the time that the application closes, this time is applied for continuous application
+            float waitTime = (mswait - diffMilliseconds) / 1000; //irrespective of the time that the application closes, this time is applied for continuous application
 
             string tSec = string.Empty; //To state the whole countdown in string format
             // Hours are not wrapped at 24; with 3725 seconds left, the result is 1:02:05.
@@ -118,9 +118,9 @@ public class chest : MonoBehaviour
     private bool isChestReady() //when Date/Time is modified to claim rewards, this activates
     {
         ulong diffticks = ((ulong)System.DateTime.Now.Ticks) - lastopenchest;
-        ulong diffsec = diffticks / System.TimeSpan.TicksPerMillisecond;
+        ulong diffMilliseconds = diffticks / System.TimeSpan.TicksPerMillisecond;
         // A negative value means more than mswait milliseconds have passed since the last opening.
-        float waitTime = (mswait - diffsec) / 1000;
+        float waitTime = (mswait - diffMilliseconds) / 1000;
         if (waitTime < 0)
         {
             timetext.text = "Unlock Your Reward";

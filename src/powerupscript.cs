@@ -4,7 +4,7 @@ public class powerupscript : MonoBehaviour {
 	public AudioSource audio;
 	// Use this for initialization
 
-	private int obstdestroy_time = 5;
+	private int destroyDistance = 5;
 
 	void Start ()
 	{
@@ -17,7 +17,7 @@ public class powerupscript : MonoBehaviour {
 	{
 
 		// Removes the pickup once it is more than five units behind the crossing position.
-		if ((transform.position.x + obstdestroy_time) < Character.crossing_position.x) 
+		if ((transform.position.x + destroyDistance) < Character.crossing_position.x) 
 		{
 			Destroy (gameObject);
 		}
